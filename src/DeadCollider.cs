@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DeadCollider : MonoBehaviour {
+  
+   public virtual void  OnTriggerEnter ( Collider other  ){
+		// Only objects tagged "Player" trigger game over.
+		if (((Component)other).gameObject.tag == "Player")
+			St._player.SendMessage( "P_GameOverKan" , SendMessageOptions.DontRequireReceiver );
+   }
+}

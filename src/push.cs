@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using es.pollitoapps.unity.admob;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+[System.Serializable]
+public partial class push : MonoBehaviour
+{
+/// <summary>
+/// When set, a hit on an Enemy at relative speed 0.4 or more on x or y kills it.
+/// </summary>
+public bool EnemyHit;
+
+public GameObject rigid_zero;
+
+public virtual void visible_off()
+{
+	rigid_zero.transform.position = this.transform.position;
+	// The block's position goes to rigid_zero before deactivation, so the marker keeps where the
+	// block was last seen.
+	base.gameObject.SetActiveRecursively(false);
+}
+
+public virtual void OnCollisionEnter(Collision hit)
+{
+	if (EnemyHit)
+	{
+		switch (hit.collider.tag)
+		{
+			case "Enemy":
+			{
+				if ((Mathf.Abs(hit.relativeVelocity.x) >= 0.4f) || (Mathf.Abs(hit.relativeVelocity.y) >= 0.4f))
+				{
+					St.Stobj.SendMessage("Jump_hit", null as object, SendMessageOptions.DontRequireReceiver);
+					hit.gameObject.SendMessage("enemy_dead", null as object, SendMessageOptions.DontRequireReceiver);
+				}
+				break;
+			}
+		}
+	}
+	// Fall sound fires on any collider, not just enemies, once vertical impact speed reaches 3.
+	if (Mathf.Abs(hit.relativeVelocity.y) >= 3)
+	{
+		St.Stobj.SendMessage("RigidFall_BGM1", base.gameObject.name, SendMessageOptions.DontRequireReceiver);
+	}
+}
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using es.pollitoapps.unity.admob;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+[System.Serializable]
+public partial class reopen : MonoBehaviour
+{
+public virtual void OnClick()
+{
+	// Resumes play: the receiver on St.Stobj restores time and hides the pause screen.
+	St.Stobj.SendMessage("pause_NeoPlayKan", null as object, SendMessageOptions.DontRequireReceiver);
+}
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using es.pollitoapps.unity.admob;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+[System.Serializable]
+public partial class repeat_button : MonoBehaviour
+{
+public virtual void OnClick()
+{
+	// The receiver on St.Stobj reloads the current level through loading_start.
+	St.Stobj.SendMessage("repeat_button2", null as object, SendMessageOptions.DontRequireReceiver);
+}
+}

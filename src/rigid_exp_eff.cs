@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using es.pollitoapps.unity.admob;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+[System.Serializable]
+public partial class rigid_exp_eff : MonoBehaviour
+{
+public virtual void OnTriggerEnter(Collider other)
+{
+	switch (other.tag)
+	{
+		case "Enemy":
+		{
+			// Passes the blast position to enemy_dead, unlike block hits, which pass null.
+			other.gameObject.SendMessage("enemy_dead", transform.position, SendMessageOptions.DontRequireReceiver);
+			break;
+		}
+	}
+}
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using es.pollitoapps.unity.admob;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+[System.Serializable]
+public partial class scroll_nguiOff : MonoBehaviour
+{
+public virtual void OnClick()
+{
+	// menu_ngui.Stobj handles closing the stage-select scroll.
+	menu_ngui.Stobj.SendMessage("scroll_nguiOff", null as object, SendMessageOptions.DontRequireReceiver);
+}
+}

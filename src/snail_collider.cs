@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using es.pollitoapps.unity.admob;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+[System.Serializable]
+public partial class snail_collider : MonoBehaviour
+{
+public virtual void OnTriggerEnter(Collider other)
+{
+	// Matches the exact object name, not its tag.
+	if ("attack_coli" == other.gameObject.name)
+	{
+		St._player.SendMessage("BossSnailHit", null as object, SendMessageOptions.DontRequireReceiver);
+	}
+}
+}

@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using es.pollitoapps.unity.admob;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+[System.Serializable]
+public partial class specialButton : MonoBehaviour
+{
+public GameObject BossFlag;
+
+public virtual void OnClick()
+{
+	// The receiver on BossFlag does the work; no error if it has none.
+	BossFlag.SendMessage("special", null as object, SendMessageOptions.DontRequireReceiver);
+}
+}

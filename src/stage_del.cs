@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using es.pollitoapps.unity.admob;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+[System.Serializable]
+public partial class stage_del : MonoBehaviour
+{
+public UILabel label;
+
+public UISprite splite;
+
+public bool Boss;
+
+public virtual void Start()
+{
+	// The object name must parse as an int. Stages beyond CompNo+1 are destroyed; with no key
+	// stored only stage 1 stays.
+	if ((PlayerPrefs.GetInt("CompNo") + 1) < int.Parse(transform.name))
+	{
+		Destroy(base.gameObject);
+	}
+	else if ((Application.systemLanguage).ToString() == "Japanese")
+	{
+		splite.spriteName = "StageNo_ja";
+	}
+	else
+	{
+		splite.spriteName = "StageNo";
+	}
+}
+}
