@@ -9,6 +9,10 @@ public class timeSlot : MonoBehaviour
     private bool StopBoo;
     public int loopint = 1;
     public int count;
+    public virtual void Start()
+    {
+        StartCoroutine(LoopwatchKan());
+    }
     /// <summary>
     /// Each pass waits loopint seconds, then yieldKan starts this coroutine again, which makes a
     /// repeating tick. Once StopBoo is set, the next pass ends the loop.
