@@ -146,7 +146,7 @@ public class WorldTests : Scene {
 		Add<stage_collider>(area);
 		Engine.Step(0.02f);
 		GameObject icon = (GameObject)kind.GetField("catch_icon").GetValue(c);
-		Assert.True(block.rigidbody.isKinematic || block.renderer.enabled);
+		Assert.True(block.rigidbody.isKinematic && !block.renderer.enabled);
 		area.SendMessage("OnTriggerEnter", block.collider);
 		Assert.False(block.rigidbody.isKinematic || !block.renderer.enabled);
 		Engine.Run(1.4f);
