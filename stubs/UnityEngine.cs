@@ -27,7 +27,6 @@ public struct Vector2 {
 public struct Vector3 {
 	public float x, y, z;
 	public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-	public Vector3(float x, float y) : this(x, y, 0) { }
 	public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 	public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 	public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
