@@ -169,6 +169,7 @@ IEnumerator OnTriggerEnter (Collider other) {
 	   if(St._player.tag == "Player")
 	   {
 		  transform.position = other.gameObject.transform.position;
+		  TarGetPosi = other.gameObject;
 		  other.gameObject.transform.parent.gameObject.SendMessage("OnAttackKan", SendMessageOptions.DontRequireReceiver);
 	   }
 	   else
@@ -232,6 +233,7 @@ IEnumerator OnTriggerEnter (Collider other) {
 		   eYth.x = eyR;
 		   EnemyArr[4].transform.parent.transform.position = eYth;
 		   transform.position = EnemyArr[0].transform.position;
+		   TarGetPosi = EnemyArr[0];
 		   this.GetComponent<Renderer>().enabled = true;
 		   StartCoroutine(ReleaseKan());
 	   }

@@ -29,21 +29,18 @@ public class WorldTests : Scene {
 		Fill(bl);
 		Engine.Run(2.1f);
 		Assert.Equal(bl.EnemyArr[0].transform.position.x, b.transform.position.x);
+		// The round's first pass, thrown by opponent 0, is returned to opponent 0.
 		b.SendMessage("OnTriggerEnter", bl.EnemyArr[0].collider);
 		Assert.Contains("OnAttackKan", opponents[0].got);
 		b.SendMessage("ReleaseKan");
 		Engine.Run(0.12f);
 		GameObject thrower = Field<GameObject>(bl, "TarGetPosi");
-		int t = Array.IndexOf(bl.EnemyArr, thrower);
-		Assert.InRange(t, 1, 3);
+		Assert.InRange(Array.IndexOf(bl.EnemyArr, thrower), 1, 3);
 		Assert.False(St.PlayerStopBoo);
 		Assert.Contains("missOnKan", manager.got);
 		float gap = Mathf.Abs(thrower.transform.position.x - b.transform.position.x);
 		Engine.Run(0.1f);
 		Assert.True(Mathf.Abs(thrower.transform.position.x - b.transform.position.x) < gap);
-		b.SendMessage("OnTriggerEnter", thrower.collider);
-		b.SendMessage("ReleaseKan");
-		Engine.Run(0.12f);
 		b.SendMessage("kamaeKan");
 		Assert.True(bl.PKamae.activeSelf);
 		Engine.Run(1.6f);
@@ -51,19 +48,34 @@ public class WorldTests : Scene {
 		b.SendMessage("hankan");
 		Assert.Equal("damage", St._player.tag);
 		Assert.Contains(St.Ltext, new[] { "Too slow!", "I anticipated that!", "You make me yawn!", "You must be kidding!", "I’ll get back at you!" });
-		Assert.Same(thrower, Field<GameObject>(bl, "TarGetPosi"));
+		Assert.Same(bl.EnemyArr[0], Field<GameObject>(bl, "TarGetPosi"));
 		Assert.False(bl.PIdol.activeSelf);
 		Engine.Run(0.7f);
 		Assert.True(bl.PIdol.activeSelf);
-		b.SendMessage("OnTriggerEnter", thrower.collider);
+		b.SendMessage("OnTriggerEnter", bl.EnemyArr[0].collider);
 		Assert.Contains("SuccessKan", manager.got);
-		Assert.Contains("OnDeadKan", opponents[t].got);
+		Assert.Contains("OnDeadKan", opponents[0].got);
 		Assert.False(b.renderer.enabled);
 		Assert.Equal(0.215f, Field<float>(bl, "sokudo"), 4);
 		Engine.Run(3.1f);
 		Assert.True(b.renderer.enabled);
 		Assert.Equal(bl.EnemyArr[0].transform.position.x, b.transform.position.x);
 		Assert.Equal("Player", St._player.tag);
+		// The restart throws at once; a later pass is returned to the opponent that caught it.
+		Engine.Run(0.12f);
+		thrower = Field<GameObject>(bl, "TarGetPosi");
+		int t = Array.IndexOf(bl.EnemyArr, thrower);
+		b.SendMessage("OnTriggerEnter", thrower.collider);
+		b.SendMessage("ReleaseKan");
+		Engine.Run(0.12f);
+		b.SendMessage("hankan");
+		Assert.Same(thrower, Field<GameObject>(bl, "TarGetPosi"));
+		b.SendMessage("OnTriggerEnter", thrower.collider);
+		Assert.Contains("OnDeadKan", opponents[t].got);
+		// The first pass after that restart goes back to opponent 0, not to the one just killed.
+		Engine.Run(3.1f);
+		b.SendMessage("hankan");
+		Assert.Same(bl.EnemyArr[0], Field<GameObject>(bl, "TarGetPosi"));
 	}
 
 	[Fact]
