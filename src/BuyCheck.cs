@@ -41,16 +41,16 @@ public class BuyCheck : MonoBehaviour {
 			if (Application.systemLanguage.ToString() == "Japanese") {
 				DescriptionLabel.text = "攻撃力を強化します";
 				// Shown level is LevelUp times 0.1, so level 3 reads "0.3 → 0.4".
-				AbilityLabel.text = "攻撃力 : " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f ) + " → " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f + 0.1f );
+				AbilityLabel.text = "攻撃力 : " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f ).ToString( "G7" ) + " → " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f + 0.1f ).ToString( "G7" );
 			} else if (Application.systemLanguage.ToString() == "Korean") {
 				DescriptionLabel.text = "공격력을 강화합니다";
-				AbilityLabel.text = "공격력 : " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f ) + " → " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f + 0.1f );
+				AbilityLabel.text = "공격력 : " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f ).ToString( "G7" ) + " → " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f + 0.1f ).ToString( "G7" );
 			} else if (Application.systemLanguage.ToString() == "Chinese") {
 				DescriptionLabel.text = "强化攻击力";
-				AbilityLabel.text = "攻击力 : " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f ) + " → " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f + 0.1f );
+				AbilityLabel.text = "攻击力 : " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f ).ToString( "G7" ) + " → " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f + 0.1f ).ToString( "G7" );
 			} else {
 				DescriptionLabel.text = "It enhances attacking power";
-				AbilityLabel.text = "Power : " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f ) + " → " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f + 0.1f );
+				AbilityLabel.text = "Power : " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f ).ToString( "G7" ) + " → " + ( PlayerPrefs.GetInt( "LevelUp" + str ) * 0.1f + 0.1f ).ToString( "G7" );
 			}
 			// Price is 300 × 1.5 × level, truncated. Level 0 costs 0 and level 2 costs 900.
 			NeedGold = (int)( 300 * ( PlayerPrefs.GetInt( "LevelUp" + str ) + PlayerPrefs.GetInt( "LevelUp" + str ) * 0.5f ) );

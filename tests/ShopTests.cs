@@ -30,6 +30,9 @@ public class ShopTests : Scene {
 		Assert.Equal("Power : 0.2 → 0.3", shop.AbilityLabel.text);
 		Assert.Equal("900", shop.GoldLabel.text);
 		Assert.True(shop.ep.activeSelf && !shop.BuyItem.activeSelf);
+		PlayerPrefs.SetInt("LevelUp0", 8);
+		Select("0");
+		Assert.Equal("Power : 0.8 → 0.9", shop.AbilityLabel.text);
 	}
 
 	[Fact]
