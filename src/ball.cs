@@ -89,6 +89,7 @@ IEnumerator Start () {
   EnemyPosiArr[4] = EnemyArr[4].transform.position;
   yield return new WaitForSeconds(2f);
   transform.position = EnemyArr[0].transform.position;
+  TarGetPosi = EnemyArr[0];
  }
 
 IEnumerator ReleaseKan () {
@@ -169,7 +170,6 @@ IEnumerator OnTriggerEnter (Collider other) {
 	   if(St._player.tag == "Player")
 	   {
 		  transform.position = other.gameObject.transform.position;
-		  TarGetPosi = other.gameObject;
 		  other.gameObject.transform.parent.gameObject.SendMessage("OnAttackKan", SendMessageOptions.DontRequireReceiver);
 	   }
 	   else

@@ -61,10 +61,13 @@ public class WorldTests : Scene {
 		Assert.True(b.renderer.enabled);
 		Assert.Equal(bl.EnemyArr[0].transform.position.x, b.transform.position.x);
 		Assert.Equal("Player", St._player.tag);
-		// The restart throws at once; a later pass is returned to the opponent that caught it.
+		// The restart throws at once, also when the engine reports the ball inside opponent 0's area;
+		// a later pass is returned to the opponent that caught it.
+		b.SendMessage("OnTriggerEnter", bl.EnemyArr[0].collider);
 		Engine.Run(0.12f);
 		thrower = Field<GameObject>(bl, "TarGetPosi");
 		int t = Array.IndexOf(bl.EnemyArr, thrower);
+		Assert.InRange(t, 1, 3);
 		b.SendMessage("OnTriggerEnter", thrower.collider);
 		b.SendMessage("ReleaseKan");
 		Engine.Run(0.12f);
