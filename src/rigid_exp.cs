@@ -51,9 +51,9 @@ public virtual void Update()
 	// s.
 	iconPos.y = catch_icon.transform.position.y + (Mathf.Sin(Time.time * 3) * 0.07f);
 	catch_icon.transform.position = iconPos;
-	// Moving faster than 0.3 on x or y, or tagged other than "rigidbody" (e.g. "push" while
-	// exploding), resets the idle timer.
-	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (base.gameObject.tag != "rigidbody"))
+	// Moving faster than 0.3 on x or y, tagged other than "rigidbody" (e.g. "push" while
+	// exploding), or hidden, resets the idle timer.
+	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (base.gameObject.tag != "rigidbody") || !renderer.enabled)
 	{
 		catch_icon.SetActiveRecursively(false);
 		time_cach = 0;

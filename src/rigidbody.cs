@@ -42,8 +42,9 @@ public virtual void Update()
 	// Bobs 0.07 units around 0.6 above the block; sin(Time.time*3) repeats about every 2.1 s.
 	iconPos.y = catch_icon.transform.position.y + (Mathf.Sin(Time.time * 3) * 0.07f);
 	catch_icon.transform.position = iconPos;
-	// Speed above 0.3 on x or y, or a tag other than "rigidbody", restarts the 1.5 s idle count.
-	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (base.gameObject.tag != "rigidbody"))
+	// Speed above 0.3 on x or y, a tag other than "rigidbody", or a hidden block restarts the
+	// 1.5 s idle count.
+	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (base.gameObject.tag != "rigidbody") || !renderer.enabled)
 	{
 		catch_icon.SetActiveRecursively(false);
 		time_cach = 0;

@@ -173,6 +173,9 @@ public class WorldTests : Scene {
 		Assert.False(icon.activeSelf);
 		area.SendMessage("OnTriggerExit", block.collider);
 		Assert.True(block.rigidbody.isKinematic && !block.renderer.enabled);
+		block.rigidbody.velocity = Vector3.zero;
+		Engine.Run(1.6f);
+		Assert.False(icon.activeSelf);
 	}
 
 	[Fact]
@@ -219,6 +222,8 @@ public class WorldTests : Scene {
 		Assert.False(block.renderer.enabled || exp.catch_icon.activeSelf);
 		Assert.Equal(-1f, block.transform.position.z);
 		Assert.Same(exp.rigidExpBgm02, block.audio.clip);
+		Engine.Run(1.6f);
+		Assert.False(exp.catch_icon.activeSelf);
 		block.SendMessage("zero_posi");
 		Assert.Equal("rigidbody", block.tag);
 		Assert.True(block.renderer.enabled && !block.animation.isPlaying);
