@@ -165,8 +165,11 @@ public virtual void pause_on2()
 
 public virtual IEnumerator pause_off2()
 {
-	// Resume from app pause sets timeScale 1 whatever the earlier state.
-	Time.timeScale = 1;
+	// Resume from app pause sets timeScale 1, unless the pause screen is still shown.
+	if (!poause_now.activeSelf)
+	{
+		Time.timeScale = 1;
+	}
 	yield return new WaitForSeconds(0.1f);
 }
 

@@ -68,6 +68,9 @@ public class RoundTests : Scene {
 		St.Stobj.SendMessage("pause_NeoKan");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(AdMobManager.instance.shown && hud.poause_now.activeSelf);
+		St.Stobj.SendMessage("OnApplicationPause", true);
+		St.Stobj.SendMessage("OnApplicationPause", false);
+		Assert.Equal(0f, Time.timeScale);
 		Add<reopen>(Obj("reopen")).SendMessage("OnClick");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(AdMobManager.instance.shown || hud.poause_now.activeSelf);
