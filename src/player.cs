@@ -188,7 +188,7 @@ public class player : MonoBehaviour {
 	}
 	/// <summary>
 	/// DeadCollider stays off for 1 s in total: the 0.5 s attack pose, then another 0.5 s after
-	/// running resumes.
+	/// running resumes; it stays off while an item is active.
 	/// </summary>
 	public IEnumerator PAttackKan (){
 		St.St_ScoreInt += 1;
@@ -210,7 +210,7 @@ public class player : MonoBehaviour {
 		clone.transform.parent = St._player.transform;
 		AttackTrue = false;
 		yield return new WaitForSeconds (0.5f);
-		DeadCollider.collider.enabled = true;
+		DeadCollider.collider.enabled = !ItemTrue;
 	}
 	/// <summary>
 	/// Undoes one item pickup: one speed halving, and the hit collider is re-enabled.

@@ -127,10 +127,12 @@ public class RoundTests : Scene {
 		Assert.Equal(1, St.St_ScoreInt);
 		Assert.Equal("100pt", St.Stobj.GetComponent<status_ngui_manager>().ScoreUILAbel.text);
 		Assert.Contains("OnDeadKan", dead.got);
-		Engine.Run(1f);
+		Engine.Run(0.95f);
 		Enter(p, "Item");
 		Assert.Equal(8f, pl.PlayerMoveX);
-		Engine.Run(0.3f);
+		Engine.Run(0.1f);
+		Assert.False(pl.DeadCollider.collider.enabled);
+		Engine.Run(0.2f);
 		Assert.Equal(4f, pl.PlayerMoveX);
 		Input.touches = new UnityEngine.Touch[0];
 		Engine.Run(0.1f);
