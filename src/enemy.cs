@@ -104,8 +104,9 @@ public class enemy : MonoBehaviour {
 			Destroy(gameObject);
 		}
 		// StartBoo is false during the 2.5 s pause, so further "PCollider" hits are ignored until
-		// it ends. Afterwards both speeds are reset to +1, whatever the earlier direction.
-		if(other.gameObject.tag == "PCollider" && StartBoo == oj){
+		// it ends. Afterwards both speeds are reset to +1, whatever the earlier direction. A dead
+		// enemy (EnemyStop) ignores them.
+		if(other.gameObject.tag == "PCollider" && StartBoo == oj && !EnemyStop){
 			other.gameObject.transform.parent.gameObject.SendMessage("P_GameOverKan",new Vector2 (MoveX, MoveY), SendMessageOptions.DontRequireReceiver);
 			Destroy(clone);
 			clone = (GameObject)Instantiate(P_Attack, transform.position, transform.rotation);

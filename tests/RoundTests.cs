@@ -203,6 +203,8 @@ public class RoundTests : Scene {
 		Assert.True(St.GameOverMenuBoo);
 		e.SendMessage("OnDeadKan");
 		Assert.False(e.GetComponent<enemy>().DeadCollider.collider.enabled);
+		e.SendMessage("OnTriggerEnter", p.GetComponent<player>().DeadCollider.collider);
+		Assert.Equal("P_Dead(Clone)", Field<GameObject>(e.GetComponent<enemy>(), "clone").name);
 		Assert.Equal(-560f, e.rigidbody.force.z, 2);
 		Engine.Run(3.1f);
 		Assert.True(e == null);
