@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using es.pollitoapps.unity.admob;
-using GoogleMobileAds;
-using GoogleMobileAds.Api;
 
 [System.Serializable]
 public partial class repeat_button : MonoBehaviour

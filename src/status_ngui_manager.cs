@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using es.pollitoapps.unity.admob;
-using GoogleMobileAds;
-using GoogleMobileAds.Api;
 
 [System.Serializable]
 public partial class status_ngui_manager : MonoBehaviour
@@ -206,8 +202,8 @@ public virtual IEnumerator gameover_comp2()
 	{
 		St.Ltext = "pt";
 	}
-	Score.text = RuntimeServices.op_Addition(St.St_ScoreInt.ToString(), St.Ltext);
-	TotalScore.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("BestScore").ToString(), St.Ltext);
+	Score.text = St.St_ScoreInt.ToString() + St.Ltext;
+	TotalScore.text = PlayerPrefs.GetInt("BestScore").ToString() + St.Ltext;
 	try
 	{
 		AdMobManager.instance.show();

@@ -2,10 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using es.pollitoapps.unity.admob;
-using GoogleMobileAds;
-using GoogleMobileAds.Api;
 
 [System.Serializable]
 public partial class tekkyuu : MonoBehaviour
