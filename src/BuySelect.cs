@@ -8,6 +8,6 @@ public class BuySelect : MonoBehaviour {
    /// "7".
    /// </summary>
    public virtual void  OnClick (){
-		menu_ngui.Stobj.SendMessage( "BuyCheckKan" , ((Object)transform).name , SendMessageOptions.DontRequireReceiver );
+		menu_ngui.Stobj.SendMessage( "BuyCheckKan" , transform.name , SendMessageOptions.DontRequireReceiver );
    }
 }

@@ -13,12 +13,12 @@ public class CharacterNo : MonoBehaviour {
 		// the prefab's mesh, and an unset key reads as 0.
 		int num = PlayerPrefs.GetInt( "CharacterNo" );
 		if (num == 0)
-			((MeshFilter)((Component)this).GetComponent(typeof(MeshFilter))).mesh = ChaNo0;
+			((MeshFilter)GetComponent(typeof(MeshFilter))).mesh = ChaNo0;
 		else if (num == 1)
-			((MeshFilter)((Component)this).GetComponent(typeof(MeshFilter))).mesh = ChaNo1;
+			((MeshFilter)GetComponent(typeof(MeshFilter))).mesh = ChaNo1;
 		else if (num == 2)
-			((MeshFilter)((Component)this).GetComponent(typeof(MeshFilter))).mesh = ChaNo2;
+			((MeshFilter)GetComponent(typeof(MeshFilter))).mesh = ChaNo2;
 		else if (num == 3)
-			((MeshFilter)((Component)this).GetComponent(typeof(MeshFilter))).mesh = ChaNo3;
+			((MeshFilter)GetComponent(typeof(MeshFilter))).mesh = ChaNo3;
    }
 }

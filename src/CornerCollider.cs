@@ -7,7 +7,7 @@ public class CornerCollider : MonoBehaviour {
    public virtual void  OnTriggerEnter ( Collider other  ){
 		bool flag = true;
 		// Uses the tag spelled "ConnerCllider", which must match the tag in the scene exactly.
-		if (((Component)other).gameObject.tag == "ConnerCllider") {
+		if (other.gameObject.tag == "ConnerCllider") {
 			// A left trigger reports a left corner, otherwise right.
 			bool flag2 = left;
 			if (flag2 == flag)

@@ -12,7 +12,7 @@ public class DemoSceneTarget : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual System.Collections.IEnumerator OnTriggerEnter ()  {
         hitEffect.transform.position = transform.position;
-        hitEffect.startColor = ((UnityEngine.Color)(new UnityEngine.Color(UnityEngine.Random.Range(0, 1f), UnityEngine.Random.Range(0, 1f), UnityEngine.Random.Range(0, 1f))));
+        hitEffect.startColor = new UnityEngine.Color(UnityEngine.Random.Range(0, 1f), UnityEngine.Random.Range(0, 1f), UnityEngine.Random.Range(0, 1f));
         hitEffect.Emit(30);
         yield return null;
         // Bounds come from the editable fields, with z kept at 0.

@@ -11,7 +11,7 @@ public class GoalGate : UnityEngine.MonoBehaviour {
     /// currently shown.
     /// </summary>
     public virtual void Start ()  {
-        clone = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate((UnityEngine.Object)gate0, transform.position, transform.rotation)));
+        clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(gate0, transform.position, transform.rotation);
     }
 
     public virtual void OnTriggerEnter (UnityEngine.Collider other)  {
@@ -30,10 +30,10 @@ public class GoalGate : UnityEngine.MonoBehaviour {
             }
             // The old look is destroyed before the new one is made, so only one look exists per
             // gate at a time.
-            UnityEngine.Object.Destroy((UnityEngine.Object)clone);
-            clone = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate((UnityEngine.Object)gate1, transform.position, transform.rotation)));
+            UnityEngine.Object.Destroy(clone);
+            clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(gate1, transform.position, transform.rotation);
             // The effect is spawned on entry only and is never kept or destroyed here.
-            UnityEngine.Object.Instantiate((UnityEngine.Object)RaEff, transform.position, transform.rotation);
+            UnityEngine.Object.Instantiate(RaEff, transform.position, transform.rotation);
             St.Stobj.SendMessage("succesOnKan", UnityEngine.SendMessageOptions.DontRequireReceiver);
         }
     }
@@ -54,8 +54,8 @@ public class GoalGate : UnityEngine.MonoBehaviour {
             else if (gateName == "GoalGate3") {
                 St.GateTrue3 = false;
             }
-            UnityEngine.Object.Destroy((UnityEngine.Object)clone);
-            clone = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate((UnityEngine.Object)gate0, transform.position, transform.rotation)));
+            UnityEngine.Object.Destroy(clone);
+            clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(gate0, transform.position, transform.rotation);
         }
     }
 

@@ -21,7 +21,7 @@ public class Hp_TimeType : UnityEngine.MonoBehaviour {
     }
 
     public virtual void Update ()  {
-        DestroyObj.transform.eulerAngles = ((UnityEngine.Vector3)(new UnityEngine.Vector3(0, 0, 0)));
+        DestroyObj.transform.eulerAngles = new UnityEngine.Vector3(0, 0, 0);
         time_update += UnityEngine.Time.deltaTime;
         if (!(time_update < 0.04f)) {
             // Subtracting the step instead of zeroing keeps the leftover time, so slow frames
@@ -40,7 +40,7 @@ public class Hp_TimeType : UnityEngine.MonoBehaviour {
                     SendObj.SendMessage("BarEndKan", UnityEngine.SendMessageOptions.DontRequireReceiver);
                 }
                 St._player.SendMessage("BarEndKan", UnityEngine.SendMessageOptions.DontRequireReceiver);
-                UnityEngine.Object.Destroy((UnityEngine.Object)DestroyObj);
+                UnityEngine.Object.Destroy(DestroyObj);
             }
         }
     }

@@ -16,7 +16,7 @@ public virtual void visible_off()
 	rigid_zero.transform.position = this.transform.position;
 	// The block's position goes to rigid_zero before deactivation, so the marker keeps where the
 	// block was last seen.
-	base.gameObject.SetActiveRecursively(false);
+	gameObject.SetActiveRecursively(false);
 }
 
 public virtual void OnCollisionEnter(Collision hit)
@@ -29,8 +29,8 @@ public virtual void OnCollisionEnter(Collision hit)
 			{
 				if ((Mathf.Abs(hit.relativeVelocity.x) >= 0.4f) || (Mathf.Abs(hit.relativeVelocity.y) >= 0.4f))
 				{
-					St.Stobj.SendMessage("Jump_hit", null as object, SendMessageOptions.DontRequireReceiver);
-					hit.gameObject.SendMessage("enemy_dead", null as object, SendMessageOptions.DontRequireReceiver);
+					St.Stobj.SendMessage("Jump_hit", null, SendMessageOptions.DontRequireReceiver);
+					hit.gameObject.SendMessage("enemy_dead", null, SendMessageOptions.DontRequireReceiver);
 				}
 				break;
 			}
@@ -39,7 +39,7 @@ public virtual void OnCollisionEnter(Collision hit)
 	// Fall sound fires on any collider, not just enemies, once vertical impact speed reaches 3.
 	if (Mathf.Abs(hit.relativeVelocity.y) >= 3)
 	{
-		St.Stobj.SendMessage("RigidFall_BGM1", base.gameObject.name, SendMessageOptions.DontRequireReceiver);
+		St.Stobj.SendMessage("RigidFall_BGM1", gameObject.name, SendMessageOptions.DontRequireReceiver);
 	}
 }
 }

@@ -7,6 +7,6 @@ public partial class reopen : MonoBehaviour
 public virtual void OnClick()
 {
 	// Resumes play: the receiver on St.Stobj restores time and hides the pause screen.
-	St.Stobj.SendMessage("pause_NeoPlayKan", null as object, SendMessageOptions.DontRequireReceiver);
+	St.Stobj.SendMessage("pause_NeoPlayKan", null, SendMessageOptions.DontRequireReceiver);
 }
 }

@@ -49,7 +49,7 @@ public virtual void Update()
 	catch_icon.transform.position = iconPos;
 	// Moving faster than 0.3 on x or y, tagged other than "rigidbody" (e.g. "push" while
 	// exploding), or hidden, resets the idle timer.
-	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (base.gameObject.tag != "rigidbody") || !renderer.enabled)
+	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (gameObject.tag != "rigidbody") || !renderer.enabled)
 	{
 		catch_icon.SetActiveRecursively(false);
 		time_cach = 0;
@@ -73,7 +73,7 @@ public virtual void zero_posi()
 	renderer.material.color = new Color(1f, 1f, 1f, 1f);
 	renderer.enabled = true;
 	catch_icon.SetActiveRecursively(true);
-	base.gameObject.tag = "rigidbody";
+	gameObject.tag = "rigidbody";
 	transform.position = vec;
 	transform.eulerAngles = vec_r;
 	// Kinematic bodies ignore velocity, so it is cleared only while physics is live.
@@ -113,8 +113,8 @@ public virtual void OnCollisionEnter(Collision hit)
 			exp_boo = true;
 			animation.Play("rigid_exp");
 			// While tagged "push" the idle icon stays off and the block counts as a pushed hazard.
-			base.gameObject.tag = "push";
-			St.Stobj.SendMessage("RigidFall_BGM1", base.gameObject.name, SendMessageOptions.DontRequireReceiver);
+			gameObject.tag = "push";
+			St.Stobj.SendMessage("RigidFall_BGM1", gameObject.name, SendMessageOptions.DontRequireReceiver);
 			audio.clip = rigidExpBgm01;
 			audio.Play();
 		}
@@ -127,7 +127,7 @@ public virtual void OnCollisionEnter(Collision hit)
 public virtual void animation_exit()
 {
 	Instantiate(exp_eff, new Vector3(transform.position.x, transform.position.y + 0.2f, transform.position.z), transform.rotation);
-	base.gameObject.tag = "rigidbody";
+	gameObject.tag = "rigidbody";
 	Vector3 pos = transform.position;
 	// Moved 1 unit toward -z while hidden, so it leaves the play plane until zero_posi puts it
 	// back.

@@ -40,7 +40,7 @@ public virtual void Update()
 	catch_icon.transform.position = iconPos;
 	// Speed above 0.3 on x or y, a tag other than "rigidbody", or a hidden block restarts the
 	// 1.5 s idle count.
-	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (base.gameObject.tag != "rigidbody") || !renderer.enabled)
+	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (gameObject.tag != "rigidbody") || !renderer.enabled)
 	{
 		catch_icon.SetActiveRecursively(false);
 		time_cach = 0;
@@ -96,8 +96,8 @@ public virtual void OnCollisionEnter(Collision hit)
 				// count.
 				if ((Mathf.Abs(hit.relativeVelocity.x) >= 0.4f) || (Mathf.Abs(hit.relativeVelocity.y) >= 0.4f))
 				{
-					St.Stobj.SendMessage("Jump_hit", null as object, SendMessageOptions.DontRequireReceiver);
-					hit.gameObject.SendMessage("enemy_dead", null as object, SendMessageOptions.DontRequireReceiver);
+					St.Stobj.SendMessage("Jump_hit", null, SendMessageOptions.DontRequireReceiver);
+					hit.gameObject.SendMessage("enemy_dead", null, SendMessageOptions.DontRequireReceiver);
 				}
 				break;
 			}
@@ -106,7 +106,7 @@ public virtual void OnCollisionEnter(Collision hit)
 	// Landing sound needs vertical impact 3 or more, with any collider.
 	if (Mathf.Abs(hit.relativeVelocity.y) >= 3)
 	{
-		St.Stobj.SendMessage("RigidFall_BGM1", base.gameObject.name, SendMessageOptions.DontRequireReceiver);
+		St.Stobj.SendMessage("RigidFall_BGM1", gameObject.name, SendMessageOptions.DontRequireReceiver);
 	}
 }
 }

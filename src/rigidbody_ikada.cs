@@ -43,7 +43,7 @@ public virtual void Update()
 	catch_icon.transform.position = iconPos;
 	// Speed above 0.3 on x or y, another tag, or a hidden block restarts the 1.5 s wait before
 	// the icon shows.
-	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (base.gameObject.tag != "rigidbody") || !renderer.enabled)
+	if (((Mathf.Abs(rigidbody.velocity.x) > 0.3f) || (Mathf.Abs(rigidbody.velocity.y) > 0.3f)) || (gameObject.tag != "rigidbody") || !renderer.enabled)
 	{
 		catch_icon.SetActiveRecursively(false);
 		time_cach = 0;
@@ -97,8 +97,8 @@ public virtual void OnCollisionEnter(Collision hit)
 				// Hits under 0.4 relative speed on both axes do not kill the enemy.
 				if ((Mathf.Abs(hit.relativeVelocity.x) >= 0.4f) || (Mathf.Abs(hit.relativeVelocity.y) >= 0.4f))
 				{
-					St.Stobj.SendMessage("Jump_hit", null as object, SendMessageOptions.DontRequireReceiver);
-					hit.gameObject.SendMessage("enemy_dead", null as object, SendMessageOptions.DontRequireReceiver);
+					St.Stobj.SendMessage("Jump_hit", null, SendMessageOptions.DontRequireReceiver);
+					hit.gameObject.SendMessage("enemy_dead", null, SendMessageOptions.DontRequireReceiver);
 				}
 				break;
 			}
@@ -107,7 +107,7 @@ public virtual void OnCollisionEnter(Collision hit)
 	// Vertical impact of 3 or more plays the fall sound on any collider.
 	if (Mathf.Abs(hit.relativeVelocity.y) >= 3)
 	{
-		St.Stobj.SendMessage("RigidFall_BGM1", base.gameObject.name, SendMessageOptions.DontRequireReceiver);
+		St.Stobj.SendMessage("RigidFall_BGM1", gameObject.name, SendMessageOptions.DontRequireReceiver);
 	}
 }
 }

@@ -7,6 +7,6 @@ public partial class scroll_nguiOff : MonoBehaviour
 public virtual void OnClick()
 {
 	// menu_ngui.Stobj handles closing the stage-select scroll.
-	menu_ngui.Stobj.SendMessage("scroll_nguiOff", null as object, SendMessageOptions.DontRequireReceiver);
+	menu_ngui.Stobj.SendMessage("scroll_nguiOff", null, SendMessageOptions.DontRequireReceiver);
 }
 }

@@ -9,7 +9,7 @@ public virtual void OnTriggerEnter(Collider other)
 	// Matches the exact object name, not its tag.
 	if ("attack_coli" == other.gameObject.name)
 	{
-		St._player.SendMessage("BossSnailHit", null as object, SendMessageOptions.DontRequireReceiver);
+		St._player.SendMessage("BossSnailHit", null, SendMessageOptions.DontRequireReceiver);
 	}
 }
 }

@@ -9,6 +9,6 @@ public GameObject BossFlag;
 public virtual void OnClick()
 {
 	// The receiver on BossFlag does the work; no error if it has none.
-	BossFlag.SendMessage("special", null as object, SendMessageOptions.DontRequireReceiver);
+	BossFlag.SendMessage("special", null, SendMessageOptions.DontRequireReceiver);
 }
 }

@@ -16,7 +16,7 @@ public virtual void Start()
 	// stored only stage 1 stays.
 	if ((PlayerPrefs.GetInt("CompNo") + 1) < int.Parse(transform.name))
 	{
-		Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 	else if ((Application.systemLanguage).ToString() == "Japanese")
 	{

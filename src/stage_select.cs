@@ -6,6 +6,6 @@ public partial class stage_select : MonoBehaviour
 {
 public virtual void OnClick()
 {
-	menu_ngui.Stobj.SendMessage("scroll_nguiOn", null as object, SendMessageOptions.DontRequireReceiver);
+	menu_ngui.Stobj.SendMessage("scroll_nguiOn", null, SendMessageOptions.DontRequireReceiver);
 }
 }

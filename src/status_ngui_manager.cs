@@ -183,7 +183,7 @@ public virtual void OnApplicationPause(bool pause)
 
 public virtual IEnumerator gameover_comp2()
 {
-	St.Stobj.SendMessage("GameEndKan", null as object, SendMessageOptions.DontRequireReceiver);
+	St.Stobj.SendMessage("GameEndKan", null, SendMessageOptions.DontRequireReceiver);
 	// Results wait 1.7 s after GameEndKan.
 	yield return new WaitForSeconds(1.7f);
 	// Multiplies the shared score in place; a second call would multiply it again, e.g. 12 -> 1200
@@ -191,8 +191,8 @@ public virtual IEnumerator gameover_comp2()
 	St.St_ScoreInt = St.St_ScoreInt * 100;
 	if (PlayerPrefs.GetInt("BestScore") < St.St_ScoreInt)
 	{
-		// Best score is stored only when beaten; the int cast assumes the value fits.
-		PlayerPrefs.SetInt("BestScore", (int)St.St_ScoreInt);
+		// Best score is stored only when beaten.
+		PlayerPrefs.SetInt("BestScore", St.St_ScoreInt);
 	}
 	if (St.Languag)
 	{

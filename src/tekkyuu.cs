@@ -11,7 +11,7 @@ public GameObject render;
 public virtual void rakka()
 {
 	// Camera shake on impact.
-	St._kamera.SendMessage("wigglee", null as object, SendMessageOptions.DontRequireReceiver);
+	St._kamera.SendMessage("wigglee", null, SendMessageOptions.DontRequireReceiver);
 }
 
 public virtual IEnumerator turn()
