@@ -5,14 +5,12 @@ public class CornerCollider : MonoBehaviour {
 	public bool left;
   
    public virtual void  OnTriggerEnter ( Collider other  ){
-		bool flag = true;
 		// Uses the tag spelled "ConnerCllider", which must match the tag in the scene exactly.
 		if (other.gameObject.tag == "ConnerCllider") {
 			// A left trigger reports a left corner, otherwise right.
-			bool flag2 = left;
-			if (flag2 == flag)
+			if (left)
 				St._player.SendMessage( "PCornerLeftKan" , SendMessageOptions.DontRequireReceiver );
-			else if (!flag2)
+			else
 				St._player.SendMessage( "PCornerRightKan" , SendMessageOptions.DontRequireReceiver );
 		}
    }

@@ -19,7 +19,4 @@ public class DemoSceneTarget : UnityEngine.MonoBehaviour {
         var pos = new UnityEngine.Vector3(UnityEngine.Random.Range(minX, maxX), UnityEngine.Random.Range(minY, maxY), 0);
         transform.position = pos;
     }
-
-    public virtual void Main ()  {
-    }
 }

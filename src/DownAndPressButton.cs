@@ -8,11 +8,9 @@ public class DownAndPressButton : MonoBehaviour {
    /// respectively.
    /// </summary>
    public virtual void  OnPress ( bool isOver  ){
-		bool flag = true;
-		bool flag2 = isOver;
-		if (flag2 == flag)
+		if (isOver)
 			St.Stobj.SendMessage( "DownButtonKan" , SendMessageOptions.DontRequireReceiver );
-		else if (!flag2)
+		else
 			St.Stobj.SendMessage( "PressButtonKan" , SendMessageOptions.DontRequireReceiver );
    }
 }

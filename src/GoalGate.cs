@@ -58,7 +58,4 @@ public class GoalGate : UnityEngine.MonoBehaviour {
             clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(gate0, transform.position, transform.rotation);
         }
     }
-
-    public virtual void Main ()  {
-    }
 }

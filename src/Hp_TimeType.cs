@@ -23,14 +23,14 @@ public class Hp_TimeType : UnityEngine.MonoBehaviour {
     public virtual void Update ()  {
         DestroyObj.transform.eulerAngles = new UnityEngine.Vector3(0, 0, 0);
         time_update += UnityEngine.Time.deltaTime;
-        if (!(time_update < 0.04f)) {
+        if (time_update >= 0.04f) {
             // Subtracting the step instead of zeroing keeps the leftover time, so slow frames
             // don't lose ticks.
             time_update -= 0.04f;
             hpNow -= Speed;
             // With Speed 1 and hpMax 100, hpNow reaches 0 after 100 ticks (about 4 s), and the bar
             // ends on the next tick.
-            if (!(hpNow < 0)) {
+            if (hpNow >= 0) {
                 var localScale = transform.localScale;
                 localScale.x = hpNow / hpMax * scale;
                 transform.localScale = localScale;
@@ -43,8 +43,5 @@ public class Hp_TimeType : UnityEngine.MonoBehaviour {
                 UnityEngine.Object.Destroy(DestroyObj);
             }
         }
-    }
-
-    public virtual void Main ()  {
     }
 }

@@ -52,7 +52,6 @@ public class enemy : MonoBehaviour {
 		}
 	}
 	public IEnumerator OnTriggerEnter (Collider other){
-		bool oj = true;
 		// Only "Top" and "Left" reverse an axis, one axis each. They are ignored once EnemyStop is
 		// set.
 		if(other.gameObject.tag == "Top" && !EnemyStop){
@@ -106,7 +105,7 @@ public class enemy : MonoBehaviour {
 		// StartBoo is false during the 2.5 s pause, so further "PCollider" hits are ignored until
 		// it ends. Afterwards both speeds are reset to +1, whatever the earlier direction. A dead
 		// enemy (EnemyStop) ignores them.
-		if(other.gameObject.tag == "PCollider" && StartBoo == oj && !EnemyStop){
+		if(other.gameObject.tag == "PCollider" && StartBoo && !EnemyStop){
 			other.gameObject.transform.parent.gameObject.SendMessage("P_GameOverKan",new Vector2 (MoveX, MoveY), SendMessageOptions.DontRequireReceiver);
 			Destroy(clone);
 			clone = (GameObject)Instantiate(P_Attack, transform.position, transform.rotation);

@@ -155,9 +155,8 @@ public class player : MonoBehaviour {
 		}
 	}
 	public IEnumerator OnCollisionEnter (Collision collision){
-		bool aya = true;
-		// aya is true, so this requires an active item and an enemy that has landed.
-		if(collision.gameObject.tag == "suck" && ItemTrue == aya){
+		// Requires an active item and an enemy that has landed.
+		if(collision.gameObject.tag == "suck" && ItemTrue){
 			collision.gameObject.SendMessage("OnDeadKan", SendMessageOptions.DontRequireReceiver);
 			// The shown score is count times 100 with the St.Languag suffix, e.g. 3 gives "300点"
 			// or "300pt".

@@ -20,14 +20,11 @@ using System;
 	/// Starts at the step length so the very first Update already runs a movement step.
 	/// </summary>
 	private float time_update = 0.04f;//ロ定間隔で思考していきます
-		public sakana()
-		{
-		}
 
 	/// <summary> 
 	    /// Start this instance. 
 	    /// </summary> 
-	    public virtual new void Start () 
+	    public virtual void Start () 
 	    { 
 			//スクリーンの左右端
 			ScreenX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 1.2f,0,0));
@@ -56,7 +53,7 @@ using System;
 	/// <summary> 
 	    /// Update this instance. 
 	    /// </summary> 
-		public virtual new void Update () 
+		public virtual void Update () 
 	    { 
 			time_update += Time.deltaTime;
 
@@ -112,7 +109,7 @@ using System;
 	/// <summary> 
 	    /// Es the off kan. エネミーの食うに反応
 	    /// </summary> 
-		public virtual new void EOffKan () 
+		public virtual void EOffKan () 
 	    { 
 			DeadBoo = true; 
 		} 
@@ -120,7 +117,7 @@ using System;
 	/// <summary> 
 	    /// Gets the kan. プレイヤーの食うに反応
 	    /// </summary> 
-		public virtual new IEnumerator GetKan () 
+		public virtual IEnumerator GetKan () 
 	    { 
 			//z軸を回す
 			Vector3 angles = this.transform.eulerAngles;

@@ -8,21 +8,18 @@ using UnityEngine;
 
 	public GameObject SuckCllider;//吸うの当り判定
 	public GameObject PlayerHitCollider;//プレイヤーカッちゃっく用の判定
-		public taru()
-		{
-		}
 
 	/// <summary> 
 	    /// Start this instance. 
 	    /// </summary> 
-	    public virtual new void Start () 
+	    public virtual void Start () 
 	    { 
 	    } 
 
     /// <summary> 
 	    /// On start kan. アニメが開始した時
 	    /// </summary> 
-		public virtual new void OnStartKan () 
+		public virtual void OnStartKan () 
 	    {
 		//当り判定を消す
 		this.SuckCllider.collider.enabled = false;
@@ -35,7 +32,7 @@ using UnityEngine;
 	/// <summary> 
 	    /// On end kan.アニメが終わったら
 	    /// </summary> 
-		public virtual new void OnEndKan () 
+		public virtual void OnEndKan () 
 		{ 
 		//当り判定を復活させる
 		this.SuckCllider.collider.enabled = true;
@@ -47,7 +44,7 @@ using UnityEngine;
 	/// <summary> 
 	    /// Defult move kan.デフォですと。
 	    /// </summary> 
-		public virtual new void DefultMoveKan () 
+		public virtual void DefultMoveKan () 
 	    {
 		this.SuckCllider.collider.enabled = false;
 		PlayerHitCollider.collider.enabled = false;

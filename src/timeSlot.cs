@@ -17,7 +17,7 @@ public class timeSlot : MonoBehaviour
     /// Each pass waits loopint seconds, then yieldKan starts this coroutine again, which makes a
     /// repeating tick. Once StopBoo is set, the next pass ends the loop.
     /// </summary>
-    public virtual new IEnumerator LoopwatchKan()
+    public virtual IEnumerator LoopwatchKan()
     {
         if (!StopBoo)
         {
