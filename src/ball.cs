@@ -56,9 +56,8 @@ private float time_update=0.02f;
 				errorBoo = true;
 			}
 		} else {
-			var r = (d * -4) - 1.7f;
 			Vector3 zPos = transform.position;
-			zPos.z = r;
+			zPos.z = (d * -4) - 1.7f;
 			transform.position = zPos;
 			trail.enabled = false;
 		}
@@ -190,47 +189,37 @@ IEnumerator OnTriggerEnter (Collider other) {
 		   yield return new WaitForSeconds(2.5f);
 		   // Start positions are restored before jitter is added so offsets do not accumulate
 		   // across rounds. Opponent 4 moves in x, the others in y.
-		   var aYR = EnemyPosiArr[0].y;
 		   var Ath = EnemyArr[0].transform.parent.transform.position;
-		   Ath.y = aYR;
+		   Ath.y = EnemyPosiArr[0].y;
 		   EnemyArr[0].transform.parent.transform.position = Ath;
-		   var bYR = EnemyPosiArr[1].y;
 		   var Bth = EnemyArr[1].transform.parent.transform.position;
-		   Bth.y = bYR;
+		   Bth.y = EnemyPosiArr[1].y;
 		   EnemyArr[1].transform.parent.transform.position = Bth;
-		   var cYR = EnemyPosiArr[2].y;
 		   var Cth = EnemyArr[2].transform.parent.transform.position;
-		   Cth.y = cYR;
+		   Cth.y = EnemyPosiArr[2].y;
 		   EnemyArr[2].transform.parent.transform.position = Cth;
-		   var dYR = EnemyPosiArr[3].y;
 		   var Dth = EnemyArr[3].transform.parent.transform.position;
-		   Dth.y = dYR;
+		   Dth.y = EnemyPosiArr[3].y;
 		   EnemyArr[3].transform.parent.transform.position = Dth;
-		   var eXR = EnemyPosiArr[4].x;
 		   var Eth = EnemyArr[4].transform.parent.transform.position;
-		   Eth.x = eXR;
+		   Eth.x = EnemyPosiArr[4].x;
 		   EnemyArr[4].transform.parent.transform.position = Eth;
 		   // Opponents 0 and 1 mostly move down (-1.0 to 0.1), 2 and 3 move up to 1.2 either way,
 		   // and 4 moves up to 0.8 in x.
-		   var ayR = EnemyArr[0].transform.parent.transform.position.y + Random.Range(-1.0f,0.1f);
 		   var aYth = EnemyArr[0].transform.parent.transform.position;
-		   aYth.y = ayR;
+		   aYth.y = EnemyArr[0].transform.parent.transform.position.y + Random.Range(-1.0f,0.1f);
 		   EnemyArr[0].transform.parent.transform.position = aYth;
-		   var byR = EnemyArr[1].transform.parent.transform.position.y + Random.Range(-1.0f,0.1f);
 		   var bYth = EnemyArr[1].transform.parent.transform.position;
-		   bYth.y = byR;
+		   bYth.y = EnemyArr[1].transform.parent.transform.position.y + Random.Range(-1.0f,0.1f);
 		   EnemyArr[1].transform.parent.transform.position = bYth;
-		   var cyR = EnemyArr[2].transform.parent.transform.position.y + Random.Range(-1.2f,1.2f);
 		   var cYth = EnemyArr[2].transform.parent.transform.position;
-		   cYth.y = cyR;
+		   cYth.y = EnemyArr[2].transform.parent.transform.position.y + Random.Range(-1.2f,1.2f);
 		   EnemyArr[2].transform.parent.transform.position = cYth;
-		   var dyR = EnemyArr[3].transform.parent.transform.position.y + Random.Range(-1.2f,1.2f);
 		   var dYth = EnemyArr[3].transform.parent.transform.position;
-		   dYth.y = dyR;
+		   dYth.y = EnemyArr[3].transform.parent.transform.position.y + Random.Range(-1.2f,1.2f);
 		   EnemyArr[3].transform.parent.transform.position = dYth;
-		   var eyR = EnemyArr[4].transform.parent.transform.position.x + Random.Range(-0.8f,0.8f);
 		   var eYth = EnemyArr[4].transform.parent.transform.position;
-		   eYth.x = eyR;
+		   eYth.x = EnemyArr[4].transform.parent.transform.position.x + Random.Range(-0.8f,0.8f);
 		   EnemyArr[4].transform.parent.transform.position = eYth;
 		   transform.position = EnemyArr[0].transform.position;
 		   TarGetPosi = EnemyArr[0];
@@ -275,9 +264,8 @@ IEnumerator hankan () {
 	TGE.SendMessage("TextChangeKan", St.Ltext, SendMessageOptions.DontRequireReceiver);
 	TGE.transform.eulerAngles = new Vector3(0,0,0);
 	var Grad = Instantiate(rad, PIdol.transform.parent.transform.position, PIdol.transform.parent.transform.rotation) as GameObject;//KanP_Radi!!
-	var Crad = Grad.transform.position.z + 0.1f;
 	var Cthrad = Grad.transform.position;
-	Cthrad.z = Crad;
+	Cthrad.z = Grad.transform.position.z + 0.1f;
 	Grad.transform.position = Cthrad;
 	PKamae.SetActiveRecursively(false);
 	PIdol.SetActiveRecursively(false);
